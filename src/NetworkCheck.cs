@@ -1,0 +1,26 @@
+using System.Net.NetworkInformation;
+using System.Security.Cryptography;
+using UnityEngine;
+using UnityEngine.Networking;
+public class NetworkCheck : MonoBehaviour
+{
+    public static NetworkCheck Inst;
+
+    private void Awake()
+    {
+        if (Inst == null)
+        {
+            Inst = this;
+        }
+        else
+        {
+            Destroy(gameObject);
+        }
+    }
+    public static bool IsInternetConnection()
+    {
+        return Application.internetReachability != NetworkReachability.NotReachable;
+    }
+
+
+}
