@@ -254,9 +254,9 @@ public class HomeHendler : MonoBehaviour
     public void SET_HOME_HISTORY_DATA(JSONObject data)
     {
 
-        Txt_TotalPlay.text = "" + data.GetField("game_lists").GetField("play_amount").ToString().Trim(Casino_Config.Inst.trim_char_arry);
-        Txt_Total_Win.text = "" + data.GetField("game_lists").GetField("win_amount").ToString().Trim(Casino_Config.Inst.trim_char_arry);
-        Txt_Total_End.text = "" + data.GetField("game_lists").GetField("end_amount").ToString().Trim(Casino_Config.Inst.trim_char_arry);
+        Txt_TotalPlay.text = "" + data.GetField("game_lists").GetField("play_amount").ToString().Trim(BasicStuff.trim_char_arry);
+        Txt_Total_Win.text = "" + data.GetField("game_lists").GetField("win_amount").ToString().Trim(BasicStuff.trim_char_arry);
+        Txt_Total_End.text = "" + data.GetField("game_lists").GetField("end_amount").ToString().Trim(BasicStuff.trim_char_arry);
 
     }
 

@@ -180,10 +180,10 @@ public class TicketPrinter : MonoBehaviour
 
     // Header / text
 
-        string ticketTime=ticketData.GetField("createdAt").ToString().Trim(Casino_Config.Inst.trim_char_arry);
-        string terminal=ticketData.GetField("game_id").ToString().Trim(Casino_Config.Inst.trim_char_arry);
-        string ticketId=ticketData.GetField("ticket_id").ToString().Trim(Casino_Config.Inst.trim_char_arry);
-        float betPoints=float.Parse(ticketData.GetField("total_bet_amount").ToString().Trim(Casino_Config.Inst.trim_char_arry));
+        string ticketTime=ticketData.GetField("createdAt").ToString().Trim(BasicStuff.trim_char_arry);
+        string terminal=ticketData.GetField("game_id").ToString().Trim(BasicStuff.trim_char_arry);
+        string ticketId=ticketData.GetField("ticket_id").ToString().Trim(BasicStuff.trim_char_arry);
+        float betPoints=float.Parse(ticketData.GetField("total_bet_amount").ToString().Trim(BasicStuff.trim_char_arry));
 
 
         // Clears slots from the previous ticket so stale bets are not printed.
@@ -203,7 +203,7 @@ public class TicketPrinter : MonoBehaviour
 
         betsPositionsKeys[i]=fieldName;
 
-        betsPositionsBets[i]=ticketData.GetField("card_details")[i].ToString().Trim(Casino_Config.Inst.trim_char_arry);
+        betsPositionsBets[i]=ticketData.GetField("card_details")[i].ToString().Trim(BasicStuff.trim_char_arry);
 
       
         }

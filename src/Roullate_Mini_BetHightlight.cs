@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Roullate_Mini_BetHightlight : MonoBehaviour
+{
+}
