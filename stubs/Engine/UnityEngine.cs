@@ -34,6 +34,7 @@ namespace UnityEngine
 
         public static void Reset()
         {
+            foreach (var go in objects) go.destroyed = true;
             objects.Clear();
             born.Clear();
             routines.Clear();
@@ -97,9 +98,16 @@ namespace UnityEngine
         }
     }
 
+    // As in Unity, a destroyed object equals null.
     public class Object
     {
         public virtual string name { get; set; }
+        internal virtual bool alive => true;
+
+        public static bool operator ==(Object a, Object b) => ReferenceEquals(a, b) || (a is null || !a.alive) && (b is null || !b.alive);
+        public static bool operator !=(Object a, Object b) => !(a == b);
+        public override bool Equals(object other) => other is Object o && this == o;
+        public override int GetHashCode() => base.GetHashCode();
 
         public static void Destroy(Object obj)
         {
@@ -119,6 +127,7 @@ namespace UnityEngine
         public bool activeSelf { get; private set; } = true;
         public Transform transform { get; }
         public GameObject gameObject => this;
+        internal override bool alive => !destroyed;
 
         public GameObject(string name)
         {
@@ -148,6 +157,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
+        internal override bool alive => !gameObject.destroyed;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
     }

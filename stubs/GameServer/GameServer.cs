@@ -54,14 +54,21 @@ public class GameServer
         var writer = new StreamWriter(stream) { AutoFlush = true };
         JsonNode user = null;
         string line;
-        while ((line = reader.ReadLine()) != null)
+        try
         {
-            var request = JsonNode.Parse(line);
-            string en = (string)request["en"];
-            JsonObject reply;
-            lock (data) reply = Answer(en, request["data"], ref user);
-            Console.WriteLine("> " + line + "\n< " + reply.ToJsonString());
-            writer.WriteLine(new JsonObject { ["en"] = en, ["data"] = reply }.ToJsonString());
+            while ((line = reader.ReadLine()) != null)
+            {
+                var request = JsonNode.Parse(line);
+                string en = (string)request["en"];
+                JsonObject reply;
+                lock (data) reply = Answer(en, request["data"], ref user);
+                Console.WriteLine("> " + line + "\n< " + reply.ToJsonString());
+                writer.WriteLine(new JsonObject { ["en"] = en, ["data"] = reply }.ToJsonString());
+            }
+        }
+        catch (IOException)
+        {
+            // The app went away.
         }
     }
 
