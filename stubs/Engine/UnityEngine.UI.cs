@@ -82,7 +82,7 @@ namespace UnityEngine.Android
     // Grants whatever is asked, and says so.
     public static class Permission
     {
-        static readonly HashSet<string> granted = new HashSet<string>();
+        internal static readonly HashSet<string> granted = new HashSet<string>();
         public static bool HasUserAuthorizedPermission(string permission) => granted.Contains(permission);
 
         public static void RequestUserPermission(string permission)

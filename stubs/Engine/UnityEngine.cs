@@ -32,12 +32,14 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> Objects => objects;
 
+        // A new start of the app: no objects, routines or granted permissions.
         public static void Reset()
         {
             foreach (var go in objects) go.destroyed = true;
             objects.Clear();
             born.Clear();
             routines.Clear();
+            Android.Permission.granted.Clear();
             HasQuit = false;
         }
 
