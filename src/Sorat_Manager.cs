@@ -19,6 +19,7 @@ public class Sorat_Manager : MonoBehaviour
     void Start()
     {
         TxtTotalBalance.text = GS.Inst._userData.TotalChips.ToString();
+        // The play total starts at 0, so the first bet adds to it.
         TxtPlayChips.text = "0";
         Play_Plus = true;
     }
