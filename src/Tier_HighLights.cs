@@ -89,6 +89,7 @@ public class Tier_HighLights : MonoBehaviour
             Roullate_Mini_Manager.Inst.TxtTotalBalance.text = (float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) + (int.Parse(Txt_MyBet.text.ToString()))).ToString();
             Roullate_Mini_Manager.Inst.Tier[MyTierIndex] = 0;
             Txt_MyBet.text = "0";
+            Roullate_Mini_Manager.Inst.TierHightLight_List_ONBOARD[MyTierIndex].RESET_Tier();
         }
 
     }
@@ -101,6 +102,7 @@ public class Tier_HighLights : MonoBehaviour
         {
             Txt_MyBet.text = ((int.Parse(Txt_MyBet.text.ToString()) - Roullate_Mini_Manager.Inst.Selected_Bet_Amount).ToString());
             Roullate_Mini_Manager.Inst.TierHightLight_List_ONBOARD[MyTierIndex].SET_OLD_DATA(Txt_MyBet.text);
+            Roullate_Mini_Manager.Inst.Tier[MyTierIndex] = int.Parse(Txt_MyBet.text);
             // When Play_Plus is false the play total is reset to 0 before subtracting, so the
             // first change after that starts counting from zero.
             if (Roullate_Mini_Manager.Inst.Play_Plus == false)
@@ -162,18 +164,22 @@ public class Tier_HighLights : MonoBehaviour
     }
 
     /// <summary>
-    /// Re-places the last bet amount on top of the current play total without checking the 10000
-    /// cap.
+    /// Replaces this tier's bet with the last bet amount, refunding the bet it held first, without
+    /// checking the 10000 cap.
     /// </summary>
     public void REPET_LAST_BET()
     {
         if (My_Last_BetValue != string.Empty && float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) >= int.Parse(My_Last_BetValue))
         {
                 BetBox.transform.localScale = Vector3.one;
+                Roullate_Mini_Manager.Inst.TxtPlayChips.text = ((int.Parse(Roullate_Mini_Manager.Inst.TxtPlayChips.text)) - (int.Parse(Txt_MyBet.text.ToString()))).ToString();
+                Roullate_Mini_Manager.Inst.TxtTotalBalance.text = (float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) + (int.Parse(Txt_MyBet.text.ToString()))).ToString();
                 Txt_MyBet.text = "";
                 Txt_MyBet.text = My_Last_BetValue;
                 Roullate_Mini_Manager.Inst.TxtPlayChips.text =( (int.Parse(Roullate_Mini_Manager.Inst.TxtPlayChips.text)) + (int.Parse(Txt_MyBet.text.ToString()))).ToString();
               Roullate_Mini_Manager.Inst.TxtTotalBalance.text =( (float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text)) - (int.Parse(My_Last_BetValue.ToString()))).ToString();
+                Roullate_Mini_Manager.Inst.TierHightLight_List_ONBOARD[MyTierIndex].SET_OLD_DATA(Txt_MyBet.text);
+                Roullate_Mini_Manager.Inst.Tier[MyTierIndex] = int.Parse(Txt_MyBet.text);
             
 
 

@@ -143,7 +143,7 @@ public class Jobs : Terminal
         Run("send Num3 IM_CLEAR");
         Assert.Equal(("", "19980", 0f), (T("Num3Bet"), T("TxtTotalBalance"), GameObject.Find("Num3").transform.Find("BetBox").localScale.x));
         GameObject.Find("Num3").GetComponent<Sorat_0_To_9_NumberHendler>().My_Last_BetValue = "30";
-        Run("send Num3 REPET_LAST_BET", "send Num3 IM_WIN");
+        Run("send Num3 REPET_LAST_BET", "send Num3 REPET_LAST_BET", "send Num3 IM_WIN");
         Assert.Equal(("30", "19950", "50"), (T("Num3Bet"), T("TxtTotalBalance"), T("TxtPlayChips")));
         Assert.True(GameObject.Find("Num3WinAnim").GetComponent<Animator>().enabled);
         Run("send Num3 Reset_WinAnim");
@@ -196,13 +196,15 @@ public class Jobs : Terminal
         Run("send Tier1 ON_CLICK_LEFT_MOUSE_BUTTON", "send Tier1 ON_CLICK_LEFT_MOUSE_BUTTON");
         Assert.Equal(("20", "20", "19980", "20", 20), (T("Tier1Bet"), T("BoardTier1Bet"), T("TxtTotalBalance"), T("TxtPlayChips"), Roullate_Mini_Manager.Inst.Tier[1]));
         Run("send Tier1 ON_CLICK_RIGHT_MOUSE_BUTTON");
-        Assert.Equal(("10", "10", "19990", "10"), (T("Tier1Bet"), T("BoardTier1Bet"), T("TxtTotalBalance"), T("TxtPlayChips")));
+        Assert.Equal(("10", "10", "19990", "10", 10), (T("Tier1Bet"), T("BoardTier1Bet"), T("TxtTotalBalance"), T("TxtPlayChips"), Roullate_Mini_Manager.Inst.Tier[1]));
         Run("send Tier1 IM_DOUBLE");
         Assert.Equal(("20", "20", "19980", "20"), (T("Tier1Bet"), T("BoardTier1Bet"), T("TxtTotalBalance"), T("TxtPlayChips")));
         Run("send Tier1 On_Click_Right_Mouse");
         Assert.Equal(("0", "20000", "0", 0, 0f), (T("Tier1Bet"), T("TxtTotalBalance"), T("TxtPlayChips"), Roullate_Mini_Manager.Inst.Tier[1], Scale("Tier1BetBox")));
         GameObject.Find("Tier1").GetComponent<Tier_HighLights>().My_Last_BetValue = "30";
-        Run("send Tier1 REPET_LAST_BET", "send BoardTier1 RESET_Tier");
-        Assert.Equal(("30", "19970", "30", "0"), (T("Tier1Bet"), T("TxtTotalBalance"), T("TxtPlayChips"), T("BoardTier1Bet")));
+        Run("send Tier1 REPET_LAST_BET", "send Tier1 REPET_LAST_BET");
+        Assert.Equal(("30", "19970", "30", "30", 30), (T("Tier1Bet"), T("TxtTotalBalance"), T("TxtPlayChips"), T("BoardTier1Bet"), Roullate_Mini_Manager.Inst.Tier[1]));
+        Run("send BoardTier1 RESET_Tier");
+        Assert.Equal(("0", 0), (T("BoardTier1Bet"), Roullate_Mini_Manager.Inst.Tier[1]));
     }
 }
