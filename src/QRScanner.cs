@@ -39,7 +39,9 @@ public class QRScanner : MonoBehaviour
     {
         QR_SC.transform.localScale=Vector3.one;
 
-
+        // A camera still running from an earlier opening is stopped before a new one starts.
+        if (camTexture != null)
+            camTexture.Stop();
         camTexture = new WebCamTexture(640, 480, 60);
         cameraView.texture = camTexture;
         cameraView.material.mainTexture = camTexture;

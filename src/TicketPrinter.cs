@@ -112,15 +112,17 @@ public class TicketPrinter : MonoBehaviour
         System.Collections.IEnumerator RequestBtPermissionsAndPrint(JSONObject ticketData)
         {
             // Android 12+ runtime permission for BT connect/scan
+            bool denied = false;
+            var answer = new PermissionCallbacks();
+            answer.PermissionDenied += permission => denied = true;
+            answer.PermissionDeniedAndDontAskAgain += permission => denied = true;
             if (!Permission.HasUserAuthorizedPermission("android.permission.BLUETOOTH_CONNECT"))
-                Permission.RequestUserPermission("android.permission.BLUETOOTH_CONNECT");
-            // Both permission requests are fired without waiting for the user's answer; the short
-            // wait below is all the time the dialog gets.
+                Permission.RequestUserPermission("android.permission.BLUETOOTH_CONNECT", answer);
             if (!Permission.HasUserAuthorizedPermission("android.permission.BLUETOOTH_SCAN"))
-                Permission.RequestUserPermission("android.permission.BLUETOOTH_SCAN");
+                Permission.RequestUserPermission("android.permission.BLUETOOTH_SCAN", answer);
 
-            // tiny wait for dialog handling
-            yield return new WaitForSeconds(0.2f);
+            // Printing waits until the user has answered the dialog.
+            yield return new WaitUntil(() => denied || Permission.HasUserAuthorizedPermission("android.permission.BLUETOOTH_CONNECT") && Permission.HasUserAuthorizedPermission("android.permission.BLUETOOTH_SCAN"));
 
             yield return PrintRoutine(ticketData);
         }
@@ -179,7 +181,8 @@ public class TicketPrinter : MonoBehaviour
     }
 
     // Header / text
-
+    try
+    {
         string ticketTime=ticketData.GetField("createdAt").ToString().Trim(BasicStuff.trim_char_arry);
         string terminal=ticketData.GetField("game_id").ToString().Trim(BasicStuff.trim_char_arry);
         string ticketId=ticketData.GetField("ticket_id").ToString().Trim(BasicStuff.trim_char_arry);
@@ -267,10 +270,15 @@ public class TicketPrinter : MonoBehaviour
 
     printer.PrintText(TicketText.text);
     printer.PrintImage(qr);
+    Destroy(qr);
 
     // Gives the printer a second to take the data before the connection is dropped.
     yield return new WaitForSeconds(1.0f);
-    printer.Disconnect();
+    }
+    finally
+    {
+        printer.Disconnect();
+    }
 }
 }
 

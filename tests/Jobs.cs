@@ -15,6 +15,7 @@ public class Jobs : Terminal
         PlayerPrefs.SetString("username", "ravi");
         PlayerPrefs.SetString("userpass", "ravi1234");
         Program.Boot();
+        Run("wait 1");
         Assert.Equal(("ravi", "ravi1234", true), (GameObject.Find("Input_UserName").GetComponent<InputField>().text,
             GameObject.Find("Input_Password").GetComponent<InputField>().text, GameObject.Find("Rem_Pass_Toggle").GetComponent<Toggle>().isOn));
         Assert.True(Permission.HasUserAuthorizedPermission("android.permission.BLUETOOTH_SCAN"));
@@ -181,6 +182,7 @@ public class Jobs : Terminal
         File.Delete("printed-qr.png");
         Environment.SetEnvironmentVariable("BT_PAIRED", "P1@AA:01,P2@AA:02");
         Game("BtnSorat");
+        Assert.False(Permission.HasUserAuthorizedPermission("android.permission.BLUETOOTH_CONNECT"));
         string printed = Output(Ticket, "wait 2", "send TicketPrinter Check_Bluetooth");
         Assert.Contains("connected to AA:01", printed);
         Assert.Contains("Ticket Id : TK-42\nTicket Time : 2026-12-13 10:00\nTotal Point : 130\n", printed);

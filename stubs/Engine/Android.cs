@@ -51,8 +51,8 @@ namespace com.unity3d.player
 namespace com.example.btprinter
 {
     // The printer plugin and its device: Bluetooth is on, the paired printers come from BT_PAIRED
-    // (name@address,...; none when unset), a ticket's text goes to standard output and its image
-    // to printed-qr.png in the working folder.
+    // (name@address,...; none when unset), connecting needs the BLUETOOTH_CONNECT permission, a
+    // ticket's text goes to standard output and its image to printed-qr.png in the working folder.
     public class BtPrinter
     {
         string connected;
@@ -67,6 +67,11 @@ namespace com.example.btprinter
 
         public bool connect(string address)
         {
+            if (!UnityEngine.Android.Permission.HasUserAuthorizedPermission("android.permission.BLUETOOTH_CONNECT"))
+            {
+                Debug.Log("BtPrinter: no BLUETOOTH_CONNECT permission");
+                return false;
+            }
             connected = Paired().Any(p => p.address == address) ? address : null;
             Debug.Log(connected == null ? "BtPrinter: " + address + " is not paired" : "BtPrinter: connected to " + address);
             return connected != null;

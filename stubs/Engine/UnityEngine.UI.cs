@@ -1,6 +1,8 @@
 // Stand-in for Unity's UI, events, scene loading, video and Android permission namespaces: only
 // the members that the game's scripts and the example use.
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.Events;
 
 namespace UnityEngine.Events
@@ -79,17 +81,33 @@ namespace UnityEngine.Video
 
 namespace UnityEngine.Android
 {
-    // Grants whatever is asked, and says so.
+    // Grants whatever is asked, and says so, when the user answers the dialog a second later.
     public static class Permission
     {
         internal static readonly HashSet<string> granted = new HashSet<string>();
+        internal static readonly List<(long frame, string permission)> dialogs = new List<(long, string)>();
         public static bool HasUserAuthorizedPermission(string permission) => granted.Contains(permission);
 
-        public static void RequestUserPermission(string permission)
+        public static void RequestUserPermission(string permission, PermissionCallbacks callbacks = null)
         {
-            granted.Add(permission);
-            Debug.Log("Permission granted: " + permission);
+            dialogs.Add((Engine.frame + (long)Math.Round(1 / Engine.FrameTime), permission));
         }
+
+        internal static void Answer()
+        {
+            foreach (var dialog in dialogs.Where(d => d.frame <= Engine.frame).ToList())
+            {
+                dialogs.Remove(dialog);
+                granted.Add(dialog.permission);
+                Debug.Log("Permission granted: " + dialog.permission);
+            }
+        }
+    }
+
+    // The user always allows, so no denial is ever called.
+    public class PermissionCallbacks
+    {
+        public Action<string> PermissionDenied, PermissionDeniedAndDontAskAgain;
     }
 }
 

@@ -21,7 +21,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Component> born = new List<Component>();
         static readonly List<Routine> routines = new List<Routine>();
-        static long frame;
+        internal static long frame;
 
         class Routine
         {
@@ -32,7 +32,7 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> Objects => objects;
 
-        // A new start of the app: no objects, routines or granted permissions.
+        // A new start of the app: no objects, routines, permission dialogs or granted permissions.
         public static void Reset()
         {
             foreach (var go in objects) go.destroyed = true;
@@ -40,6 +40,7 @@ namespace UnityEngine
             born.Clear();
             routines.Clear();
             Android.Permission.granted.Clear();
+            Android.Permission.dialogs.Clear();
             HasQuit = false;
         }
 
@@ -59,6 +60,7 @@ namespace UnityEngine
             frame++;
             foreach (var b in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Behaviour>().ToList())
                 if (b.enabled && !b.gameObject.destroyed) Call(b, "Update");
+            Android.Permission.Answer();
             foreach (var r in routines.Where(r => r.wake <= frame).ToList()) Step(r);
         }
 
@@ -113,7 +115,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            Engine.Remove((GameObject)obj);
+            if (obj is GameObject go) Engine.Remove(go);
         }
 
         public static void DontDestroyOnLoad(Object target)
@@ -201,6 +203,16 @@ namespace UnityEngine
     {
         public readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    // Waits a frame at a time until the predicate holds.
+    public class WaitUntil : IEnumerator
+    {
+        readonly Func<bool> predicate;
+        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
+        public object Current => null;
+        public bool MoveNext() => !predicate();
+        public void Reset() { }
     }
 
     public struct Vector3
