@@ -171,9 +171,8 @@ public class Tier_HighLights : MonoBehaviour
     {
         if (My_Last_BetValue != string.Empty && float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) >= int.Parse(My_Last_BetValue))
         {
+                On_Click_Right_Mouse();
                 BetBox.transform.localScale = Vector3.one;
-                Roullate_Mini_Manager.Inst.TxtPlayChips.text = ((int.Parse(Roullate_Mini_Manager.Inst.TxtPlayChips.text)) - (int.Parse(Txt_MyBet.text.ToString()))).ToString();
-                Roullate_Mini_Manager.Inst.TxtTotalBalance.text = (float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) + (int.Parse(Txt_MyBet.text.ToString()))).ToString();
                 Txt_MyBet.text = "";
                 Txt_MyBet.text = My_Last_BetValue;
                 Roullate_Mini_Manager.Inst.TxtPlayChips.text =( (int.Parse(Roullate_Mini_Manager.Inst.TxtPlayChips.text)) + (int.Parse(Txt_MyBet.text.ToString()))).ToString();
