@@ -1,7 +1,4 @@
-using System.Net.NetworkInformation;
-using System.Security.Cryptography;
 using UnityEngine;
-using UnityEngine.Networking;
 public class NetworkCheck : MonoBehaviour
 {
     public static NetworkCheck Inst;

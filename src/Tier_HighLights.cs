@@ -1,11 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using TMPro;
-using UnityEngine.Android;
-using MiniJSON;
-using ZXing;
-using ZXing.Common;
 /// <summary>
 /// One tier's bet box; the bet amount lives only in Txt_MyBet's text and is mirrored into the
 /// manager's Tier array at MyTierIndex.

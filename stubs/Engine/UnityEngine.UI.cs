@@ -111,12 +111,6 @@ namespace UnityEngine.Android
     }
 }
 
-// NetworkCheck names this namespace and uses nothing in it.
-namespace UnityEngine.Networking
-{
-    public class UnityWebRequest { }
-}
-
 namespace TMPro
 {
     public class TextMeshProUGUI : UnityEngine.Behaviour
