@@ -65,7 +65,7 @@ public class HomeHendler : MonoBehaviour
 
     void stop_welcomAnim() {
 
-        GameObject.Find("PlayWelcomVideoFrame").gameObject.SetActive(false);
+        GameObject.Find("PlayWelcomVideoFrame").SetActive(false);
 
     }
 
@@ -268,7 +268,7 @@ public class HomeHendler : MonoBehaviour
 
     public void Btn_Close_History() {
 
-        GS.Inst.iTwin_Close(GameObject.Find("History").gameObject , .3f);
+        GS.Inst.iTwin_Close(GameObject.Find("History"), .3f);
 
     }
 

@@ -50,9 +50,9 @@ public class Sorat_0_To_9_NumberHendler : MonoBehaviour
             Sorat_Manager.Inst.TxtTotalBalance.text = ((float.Parse(Sorat_Manager.Inst.TxtTotalBalance.text)) - Sorat_Manager.Inst.Selected_Bet_Amount).ToString();
         }
         else if (float.Parse(Sorat_Manager.Inst.TxtTotalBalance.text) > 0 && float.Parse(Sorat_Manager.Inst.TxtTotalBalance.text) >= Sorat_Manager.Inst.Selected_Bet_Amount
-                 && int.Parse(Txt_MyBet.text.ToString()) + Sorat_Manager.Inst.Selected_Bet_Amount <= 10000)
+                 && int.Parse(Txt_MyBet.text) + Sorat_Manager.Inst.Selected_Bet_Amount <= 10000)
         {
-            Txt_MyBet.text = (int.Parse(Txt_MyBet.text.ToString()) + Sorat_Manager.Inst.Selected_Bet_Amount).ToString();
+            Txt_MyBet.text = (int.Parse(Txt_MyBet.text) + Sorat_Manager.Inst.Selected_Bet_Amount).ToString();
             if (Sorat_Manager.Inst.Play_Plus == false)
             {
                 Sorat_Manager.Inst.TxtPlayChips.text = "0";
@@ -72,8 +72,8 @@ public class Sorat_0_To_9_NumberHendler : MonoBehaviour
         if (Txt_MyBet.text != "")
         {
             BetBox.transform.localScale = Vector3.zero;
-            Sorat_Manager.Inst.TxtPlayChips.text = ((int.Parse(Sorat_Manager.Inst.TxtPlayChips.text)) - (int.Parse(Txt_MyBet.text.ToString()))).ToString();
-            Sorat_Manager.Inst.TxtTotalBalance.text = (float.Parse(Sorat_Manager.Inst.TxtTotalBalance.text) + (int.Parse(Txt_MyBet.text.ToString()))).ToString();
+            Sorat_Manager.Inst.TxtPlayChips.text = ((int.Parse(Sorat_Manager.Inst.TxtPlayChips.text)) - (int.Parse(Txt_MyBet.text))).ToString();
+            Sorat_Manager.Inst.TxtTotalBalance.text = (float.Parse(Sorat_Manager.Inst.TxtTotalBalance.text) + (int.Parse(Txt_MyBet.text))).ToString();
             Txt_MyBet.text = "";
             Sorat_Manager.Inst.Play_Plus = true;
 
@@ -93,9 +93,9 @@ public class Sorat_0_To_9_NumberHendler : MonoBehaviour
     {
         // Lowers by one chip while more than one chip remains; otherwise the whole bet is refunded
         // and cleared.
-        if (Txt_MyBet.text != "" && int.Parse(Txt_MyBet.text.ToString()) > Sorat_Manager.Inst.Selected_Bet_Amount)
+        if (Txt_MyBet.text != "" && int.Parse(Txt_MyBet.text) > Sorat_Manager.Inst.Selected_Bet_Amount)
         {
-            Txt_MyBet.text = ((int.Parse(Txt_MyBet.text.ToString()) - Sorat_Manager.Inst.Selected_Bet_Amount).ToString());
+            Txt_MyBet.text = ((int.Parse(Txt_MyBet.text) - Sorat_Manager.Inst.Selected_Bet_Amount).ToString());
             if (Sorat_Manager.Inst.Play_Plus == false)
             {
                 Sorat_Manager.Inst.TxtPlayChips.text = "0";
@@ -111,8 +111,8 @@ public class Sorat_0_To_9_NumberHendler : MonoBehaviour
             BetBox.transform.localScale = Vector3.zero;
             if (Txt_MyBet.text != "")
             {
-                Sorat_Manager.Inst.TxtPlayChips.text = ((int.Parse(Sorat_Manager.Inst.TxtPlayChips.text)) - (int.Parse(Txt_MyBet.text.ToString()))).ToString();
-                Sorat_Manager.Inst.TxtTotalBalance.text = (float.Parse(Sorat_Manager.Inst.TxtTotalBalance.text) + (int.Parse(Txt_MyBet.text.ToString()))).ToString();
+                Sorat_Manager.Inst.TxtPlayChips.text = ((int.Parse(Sorat_Manager.Inst.TxtPlayChips.text)) - (int.Parse(Txt_MyBet.text))).ToString();
+                Sorat_Manager.Inst.TxtTotalBalance.text = (float.Parse(Sorat_Manager.Inst.TxtTotalBalance.text) + (int.Parse(Txt_MyBet.text))).ToString();
             }
             Txt_MyBet.text = "";
             Sorat_Manager.Inst.Play_Plus = true;
@@ -167,7 +167,7 @@ public class Sorat_0_To_9_NumberHendler : MonoBehaviour
             BetBox.transform.localScale = Vector3.one;
             Txt_MyBet.text = "";
             Txt_MyBet.text = My_Last_BetValue;
-            Sorat_Manager.Inst.TxtPlayChips.text = ((int.Parse(Sorat_Manager.Inst.TxtPlayChips.text)) + (int.Parse(Txt_MyBet.text.ToString()))).ToString();
+            Sorat_Manager.Inst.TxtPlayChips.text = ((int.Parse(Sorat_Manager.Inst.TxtPlayChips.text)) + (int.Parse(Txt_MyBet.text))).ToString();
 
 
 
@@ -182,13 +182,13 @@ public class Sorat_0_To_9_NumberHendler : MonoBehaviour
             BetBox.transform.localScale = Vector3.one;
             if (Txt_MyBet.text != "")
             {
-                Sorat_Manager.Inst.TxtPlayChips.text = ((int.Parse(Sorat_Manager.Inst.TxtPlayChips.text)) - (int.Parse(Txt_MyBet.text.ToString()))).ToString();
-                Sorat_Manager.Inst.TxtTotalBalance.text = (float.Parse(Sorat_Manager.Inst.TxtTotalBalance.text) + (int.Parse(Txt_MyBet.text.ToString()))).ToString();
+                Sorat_Manager.Inst.TxtPlayChips.text = ((int.Parse(Sorat_Manager.Inst.TxtPlayChips.text)) - (int.Parse(Txt_MyBet.text))).ToString();
+                Sorat_Manager.Inst.TxtTotalBalance.text = (float.Parse(Sorat_Manager.Inst.TxtTotalBalance.text) + (int.Parse(Txt_MyBet.text))).ToString();
             }
             Txt_MyBet.text = "";
             Txt_MyBet.text = My_Last_BetValue;
-            Sorat_Manager.Inst.TxtPlayChips.text = ((int.Parse(Sorat_Manager.Inst.TxtPlayChips.text)) + (int.Parse(Txt_MyBet.text.ToString()))).ToString();
-            Sorat_Manager.Inst.TxtTotalBalance.text = ((float.Parse(Sorat_Manager.Inst.TxtTotalBalance.text)) - (int.Parse(My_Last_BetValue.ToString()))).ToString();
+            Sorat_Manager.Inst.TxtPlayChips.text = ((int.Parse(Sorat_Manager.Inst.TxtPlayChips.text)) + (int.Parse(Txt_MyBet.text))).ToString();
+            Sorat_Manager.Inst.TxtTotalBalance.text = ((float.Parse(Sorat_Manager.Inst.TxtTotalBalance.text)) - (int.Parse(My_Last_BetValue))).ToString();
 
 
 

@@ -46,7 +46,7 @@ public class Sorat_Betselection : MonoBehaviour,IPointerEnterHandler,IPointerExi
     public void IM_NOT_SELECTED()
     {
         Selected = false;
-        transform.localScale=new Vector3(1f,1f,1f);
+        transform.localScale=Vector3.one;
     }
 
     public void OnPointerEnter(PointerEventData eventData)

@@ -227,14 +227,14 @@ public class TicketPrinter : MonoBehaviour
          TicketText.text=TicketText.text+($"   GRAND CHANSE\n\n");
     
 
-         TicketText.text=TicketText.text+( string.Format($"Terminal : {terminal+"\n"}"));
-         TicketText.text=TicketText.text+( string.Format($"Ticket Id : {ticketId+"\n"}"));
-         TicketText.text=TicketText.text+( string.Format($"Ticket Time : {(ticketTime).ToString()+ "\n"}"));
-        TicketText.text=TicketText.text+( string.Format($"Total Point : {Mathf.Round(betPoints)+"\n\n"}"));
-     TicketText.text=TicketText.text+( string.Format($"   **Ticket Not For Sale**\n\n"));
+         TicketText.text=TicketText.text+($"Terminal : {terminal+"\n"}");
+         TicketText.text=TicketText.text+($"Ticket Id : {ticketId+"\n"}");
+         TicketText.text=TicketText.text+($"Ticket Time : {ticketTime+ "\n"}");
+        TicketText.text=TicketText.text+($"Total Point : {Mathf.Round(betPoints)+"\n\n"}");
+     TicketText.text=TicketText.text+($"   **Ticket Not For Sale**\n\n");
 
 
-          TicketText.text=TicketText.text+( string.Format($"Item    Point    Item    Point\n"));
+          TicketText.text=TicketText.text+($"Item    Point    Item    Point\n");
          int j=0;
 
         

@@ -80,8 +80,8 @@ public class Tier_HighLights : MonoBehaviour
             // This value is overwritten with 0 below, so the tier ends empty.
             Roullate_Mini_Manager.Inst.Tier[MyTierIndex] = int.Parse(Txt_MyBet.text);
 
-            Roullate_Mini_Manager.Inst.TxtPlayChips.text = ((int.Parse(Roullate_Mini_Manager.Inst.TxtPlayChips.text)) - (int.Parse(Txt_MyBet.text.ToString()))).ToString();
-            Roullate_Mini_Manager.Inst.TxtTotalBalance.text = (float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) + (int.Parse(Txt_MyBet.text.ToString()))).ToString();
+            Roullate_Mini_Manager.Inst.TxtPlayChips.text = ((int.Parse(Roullate_Mini_Manager.Inst.TxtPlayChips.text)) - (int.Parse(Txt_MyBet.text))).ToString();
+            Roullate_Mini_Manager.Inst.TxtTotalBalance.text = (float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) + (int.Parse(Txt_MyBet.text))).ToString();
             Roullate_Mini_Manager.Inst.Tier[MyTierIndex] = 0;
             Txt_MyBet.text = "0";
             Roullate_Mini_Manager.Inst.TierHightLight_List_ONBOARD[MyTierIndex].RESET_Tier();
@@ -93,9 +93,9 @@ public class Tier_HighLights : MonoBehaviour
     {
         // Lowering only happens while the bet stays above one chip; at or below one chip the else
         // branch clears the whole bet.
-        if (Txt_MyBet.text != "" && int.Parse(Txt_MyBet.text.ToString()) > Roullate_Mini_Manager.Inst.Selected_Bet_Amount)
+        if (Txt_MyBet.text != "" && int.Parse(Txt_MyBet.text) > Roullate_Mini_Manager.Inst.Selected_Bet_Amount)
         {
-            Txt_MyBet.text = ((int.Parse(Txt_MyBet.text.ToString()) - Roullate_Mini_Manager.Inst.Selected_Bet_Amount).ToString());
+            Txt_MyBet.text = ((int.Parse(Txt_MyBet.text) - Roullate_Mini_Manager.Inst.Selected_Bet_Amount).ToString());
             Roullate_Mini_Manager.Inst.TierHightLight_List_ONBOARD[MyTierIndex].SET_OLD_DATA(Txt_MyBet.text);
             Roullate_Mini_Manager.Inst.Tier[MyTierIndex] = int.Parse(Txt_MyBet.text);
             // When Play_Plus is false the play total is reset to 0 before subtracting, so the
@@ -116,8 +116,8 @@ public class Tier_HighLights : MonoBehaviour
             {
                 // Refunds the whole remaining bet, e.g. a bet of 30 moves 30 from play chips back
                 // to the balance.
-                Roullate_Mini_Manager.Inst.TxtPlayChips.text = ((int.Parse(Roullate_Mini_Manager.Inst.TxtPlayChips.text)) - (int.Parse(Txt_MyBet.text.ToString()))).ToString();
-                Roullate_Mini_Manager.Inst.TxtTotalBalance.text = (float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) + (int.Parse(Txt_MyBet.text.ToString()))).ToString();
+                Roullate_Mini_Manager.Inst.TxtPlayChips.text = ((int.Parse(Roullate_Mini_Manager.Inst.TxtPlayChips.text)) - (int.Parse(Txt_MyBet.text))).ToString();
+                Roullate_Mini_Manager.Inst.TxtTotalBalance.text = (float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) + (int.Parse(Txt_MyBet.text))).ToString();
             }
             Txt_MyBet.text = "0";
             Roullate_Mini_Manager.Inst.Tier[MyTierIndex] = 0;
@@ -142,7 +142,7 @@ public class Tier_HighLights : MonoBehaviour
         } 
         // Needs a nonzero bet, enough balance for both the chip and the current bet, and a doubled
         // result within 10000.
-        if (Txt_MyBet.text != "" && Txt_MyBet.text != "0" && float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) >= Roullate_Mini_Manager.Inst.Selected_Bet_Amount && float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) >= BetChipValue && int.Parse(Txt_MyBet.text) + int.Parse(Txt_MyBet.text) <= 10000 && (int.Parse(Txt_MyBet.text.ToString()) + Roullate_Mini_Manager.Inst.Selected_Bet_Amount) <= 10000)
+        if (Txt_MyBet.text != "" && Txt_MyBet.text != "0" && float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) >= Roullate_Mini_Manager.Inst.Selected_Bet_Amount && float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) >= BetChipValue && int.Parse(Txt_MyBet.text) + int.Parse(Txt_MyBet.text) <= 10000 && (int.Parse(Txt_MyBet.text) + Roullate_Mini_Manager.Inst.Selected_Bet_Amount) <= 10000)
         {
             int C1 = int.Parse(Txt_MyBet.text);
             int SUM = C1 + BetChipValue;
@@ -170,8 +170,8 @@ public class Tier_HighLights : MonoBehaviour
                 BetBox.transform.localScale = Vector3.one;
                 Txt_MyBet.text = "";
                 Txt_MyBet.text = My_Last_BetValue;
-                Roullate_Mini_Manager.Inst.TxtPlayChips.text =( (int.Parse(Roullate_Mini_Manager.Inst.TxtPlayChips.text)) + (int.Parse(Txt_MyBet.text.ToString()))).ToString();
-              Roullate_Mini_Manager.Inst.TxtTotalBalance.text =( (float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text)) - (int.Parse(My_Last_BetValue.ToString()))).ToString();
+                Roullate_Mini_Manager.Inst.TxtPlayChips.text =( (int.Parse(Roullate_Mini_Manager.Inst.TxtPlayChips.text)) + (int.Parse(Txt_MyBet.text))).ToString();
+              Roullate_Mini_Manager.Inst.TxtTotalBalance.text =( (float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text)) - (int.Parse(My_Last_BetValue))).ToString();
                 Roullate_Mini_Manager.Inst.TierHightLight_List_ONBOARD[MyTierIndex].SET_OLD_DATA(Txt_MyBet.text);
                 Roullate_Mini_Manager.Inst.Tier[MyTierIndex] = int.Parse(Txt_MyBet.text);
             

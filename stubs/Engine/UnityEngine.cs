@@ -130,7 +130,6 @@ namespace UnityEngine
         internal bool persistent, destroyed;
         public bool activeSelf { get; private set; } = true;
         public Transform transform { get; }
-        public GameObject gameObject => this;
         internal override bool alive => !destroyed;
 
         public GameObject(string name)
