@@ -165,7 +165,6 @@ public class Sorat_0_To_9_NumberHendler : MonoBehaviour
         if (My_Last_BetValue != string.Empty && float.Parse(Sorat_Manager.Inst.TxtTotalBalance.text) >= int.Parse(My_Last_BetValue))
         {
             BetBox.transform.localScale = Vector3.one;
-            Txt_MyBet.text = "";
             Txt_MyBet.text = My_Last_BetValue;
             Sorat_Manager.Inst.TxtPlayChips.text = ((int.Parse(Sorat_Manager.Inst.TxtPlayChips.text)) + (int.Parse(Txt_MyBet.text))).ToString();
 
@@ -185,7 +184,6 @@ public class Sorat_0_To_9_NumberHendler : MonoBehaviour
                 Sorat_Manager.Inst.TxtPlayChips.text = ((int.Parse(Sorat_Manager.Inst.TxtPlayChips.text)) - (int.Parse(Txt_MyBet.text))).ToString();
                 Sorat_Manager.Inst.TxtTotalBalance.text = (float.Parse(Sorat_Manager.Inst.TxtTotalBalance.text) + (int.Parse(Txt_MyBet.text))).ToString();
             }
-            Txt_MyBet.text = "";
             Txt_MyBet.text = My_Last_BetValue;
             Sorat_Manager.Inst.TxtPlayChips.text = ((int.Parse(Sorat_Manager.Inst.TxtPlayChips.text)) + (int.Parse(Txt_MyBet.text))).ToString();
             Sorat_Manager.Inst.TxtTotalBalance.text = ((float.Parse(Sorat_Manager.Inst.TxtTotalBalance.text)) - (int.Parse(My_Last_BetValue))).ToString();

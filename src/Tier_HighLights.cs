@@ -77,9 +77,6 @@ public class Tier_HighLights : MonoBehaviour
         // tier.
         if (Txt_MyBet.text != "0")
         {
-            // This value is overwritten with 0 below, so the tier ends empty.
-            Roullate_Mini_Manager.Inst.Tier[MyTierIndex] = int.Parse(Txt_MyBet.text);
-
             Roullate_Mini_Manager.Inst.TxtPlayChips.text = ((int.Parse(Roullate_Mini_Manager.Inst.TxtPlayChips.text)) - (int.Parse(Txt_MyBet.text))).ToString();
             Roullate_Mini_Manager.Inst.TxtTotalBalance.text = (float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) + (int.Parse(Txt_MyBet.text))).ToString();
             Roullate_Mini_Manager.Inst.Tier[MyTierIndex] = 0;
@@ -121,7 +118,6 @@ public class Tier_HighLights : MonoBehaviour
             }
             Txt_MyBet.text = "0";
             Roullate_Mini_Manager.Inst.Tier[MyTierIndex] = 0;
-            Roullate_Mini_Manager.Inst.Tier[MyTierIndex] = int.Parse(Txt_MyBet.text);
             Roullate_Mini_Manager.Inst.TierHightLight_List_ONBOARD[MyTierIndex].RESET_Tier();
             Roullate_Mini_Manager.Inst.Play_Plus = true;
         }
@@ -144,9 +140,7 @@ public class Tier_HighLights : MonoBehaviour
         // result within 10000.
         if (Txt_MyBet.text != "" && Txt_MyBet.text != "0" && float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) >= Roullate_Mini_Manager.Inst.Selected_Bet_Amount && float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) >= BetChipValue && int.Parse(Txt_MyBet.text) + int.Parse(Txt_MyBet.text) <= 10000 && (int.Parse(Txt_MyBet.text) + Roullate_Mini_Manager.Inst.Selected_Bet_Amount) <= 10000)
         {
-            int C1 = int.Parse(Txt_MyBet.text);
-            int SUM = C1 + BetChipValue;
-            Txt_MyBet.text = SUM.ToString();
+            Txt_MyBet.text = (int.Parse(Txt_MyBet.text) + BetChipValue).ToString();
             Roullate_Mini_Manager.Inst.TierHightLight_List_ONBOARD[MyTierIndex].SET_OLD_DATA(Txt_MyBet.text);
             Roullate_Mini_Manager.Inst.Tier[MyTierIndex] = int.Parse(Txt_MyBet.text);
             Roullate_Mini_Manager.Inst.TxtTotalBalance.text =( float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text) - BetChipValue).ToString();
@@ -168,7 +162,6 @@ public class Tier_HighLights : MonoBehaviour
         {
                 On_Click_Right_Mouse();
                 BetBox.transform.localScale = Vector3.one;
-                Txt_MyBet.text = "";
                 Txt_MyBet.text = My_Last_BetValue;
                 Roullate_Mini_Manager.Inst.TxtPlayChips.text =( (int.Parse(Roullate_Mini_Manager.Inst.TxtPlayChips.text)) + (int.Parse(Txt_MyBet.text))).ToString();
               Roullate_Mini_Manager.Inst.TxtTotalBalance.text =( (float.Parse(Roullate_Mini_Manager.Inst.TxtTotalBalance.text)) - (int.Parse(My_Last_BetValue))).ToString();
